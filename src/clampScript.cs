@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Keeps the object within limit units of where it stood one second after start, per axis, so it
+/// forms a cube around that point.
+/// </summary>
+public class clampScript : MonoBehaviour
+{
+
+    public float limit;
+    public Vector3 originalPosition;
+    private Vector3 local;
+    bool stopper = true;
+
+    void Start()
+    {
+        StartCoroutine(afterEarth());
+    }
+
+    IEnumerator afterEarth()
+    {
+        // The one-second wait lets the object settle before its resting position is recorded;
+        // until then no clamping happens.
+        yield return new WaitForSeconds(1);
+        originalPosition = this.transform.position;
+        stopper = false;
+    }
+
+    void FixedUpdate()
+    {
+
+        if (stopper == false)
+        {
+            local = this.transform.position;
+            local.x = Mathf.Clamp(this.transform.position.x, originalPosition.x - limit, originalPosition.x + limit);
+            local.y = Mathf.Clamp(this.transform.position.y, originalPosition.y - limit, originalPosition.y + limit);
+            local.z = Mathf.Clamp(this.transform.position.z, originalPosition.z - limit, originalPosition.z + limit);
+            this.transform.position = local;
+        }
+    }
+}
