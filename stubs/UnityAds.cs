@@ -1,0 +1,20 @@
+// Stand-in for the Unity Ads plug-in (UnityEngine.Advertisements): no ad network here; a video ad
+// "shows" as a line on standard output once the plug-in is initialised.
+using UnityEngine;
+
+namespace UnityEngine.Advertisements {
+
+    public class ShowOptions {
+    }
+
+    public static class Advertisement {
+        public static bool isSupported = true;
+        public static bool isInitialized;
+
+        public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
+
+        public static bool isReady(string placementId) { return isInitialized; }
+
+        public static void Show(string placementId, ShowOptions options) { Debug.Log("Unity Ads: a video ad showed"); }
+    }
+}
