@@ -260,6 +260,7 @@ namespace UnityEngine {
         static readonly List<(MonoBehaviour owner, IEnumerator body, double at)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
         static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
+        // The new scene's scripts start at once, so that the host never sees a scene not started.
         public static void Load(int index)
         {
             foreach (GameObject o in objects.ToArray())
@@ -269,6 +270,7 @@ namespace UnityEngine {
             pending = -1;
             loadedLevel = index;
             scenes[index].build();
+            Send(null);
         }
 
         public static void Frame()
