@@ -96,8 +96,7 @@ public class ArtificialIntelligenceScript2 : MonoBehaviour {
         {
             int indexOfNextNode = 0;
             float currentDistance = Mathf.Infinity;
-            // Finds the nearest element of perosi, but the index is then used into nodes, so both
-            // arrays must share ordering and length.
+            // Finds the nearest element of perosi and heads for it.
             for(int i = 0; i < perosi.Length; i++)
             {
                 if(Vector3.Distance(transform.position, perosi[i].transform.position) < currentDistance)
@@ -106,12 +105,12 @@ public class ArtificialIntelligenceScript2 : MonoBehaviour {
                     currentDistance = Vector3.Distance(transform.position, perosi[i].transform.position);
                 }
             }
-            float distToCN1 = Vector3.Distance(nodes[indexOfNextNode].transform.position, currentNode.transform.position);
+            float distToCN1 = Vector3.Distance(perosi[indexOfNextNode].transform.position, currentNode.transform.position);
             float distToCN2 = Vector3.Distance(currentNode.transform.position, player.transform.position);
             if(distToCN1 <= distToCN2)
             {
-                previousNodes.Add(nodes[indexOfNextNode].GetComponent<pointScript>().id);
-                currentNode = nodes[indexOfNextNode];
+                previousNodes.Add(perosi[indexOfNextNode].GetComponent<pointScript>().id);
+                currentNode = perosi[indexOfNextNode];
             }
             else
             {

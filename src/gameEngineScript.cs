@@ -63,9 +63,8 @@ public class gameEngineScript : MonoBehaviour {
     {
         // Inactive templates are not found by tag, so only live animals are counted.
         pool2 = GameObject.FindGameObjectsWithTag("Janwar");
-        // Allows one animal beyond the cap: with maxAnimalCount 5, a spawn still happens at 5 live
-        // animals, giving 6.
-        if (pool2.Length > maxAnimalCount)
+        // No spawn once maxAnimalCount animals are live.
+        if (pool2.Length >= maxAnimalCount)
             return false;
         else
             return true;

@@ -28,8 +28,8 @@ public class pointScript : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Any Janwar-tagged collider must carry ArtificialIntelligenceScript; both branches call
-        // reload the same way.
+        // A Janwar-tagged collider carries ArtificialIntelligenceScript when forTestingPurposes is set,
+        // else ArtificialIntelligenceScript2, which is handed this node's neighbours.
         if (other.tag == "Janwar")
         {
             if (other.GetComponent<AudioSource>())
@@ -40,7 +40,7 @@ public class pointScript : MonoBehaviour
                 other.gameObject.GetComponent<ArtificialIntelligenceScript>().reload();
             }
             else
-                other.gameObject.GetComponent<ArtificialIntelligenceScript>().reload();
+                other.gameObject.GetComponent<ArtificialIntelligenceScript2>().reloadNew(neighbours);
         }
     }
 }
