@@ -99,11 +99,7 @@ namespace UnityEngine {
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
     }
 
-    public class Behaviour : Component {
-        public bool enabled = true;
-    }
-
-    public class MonoBehaviour : Behaviour {
+    public class MonoBehaviour : Component {
         internal bool started;
 
         public void StartCoroutine(IEnumerator routine) { Engine.Begin(this, routine); }
@@ -129,7 +125,7 @@ namespace UnityEngine {
         }
     }
 
-    public class Camera : Behaviour {
+    public class Camera : Component {
         public static Camera main
         {
             get
@@ -162,12 +158,12 @@ namespace UnityEngine {
         public GameObject gameObject;
     }
 
-    public class Animation : Behaviour {
+    public class Animation : Component {
         public string played;
         public void Play(string animation) { played = animation; }
     }
 
-    public class AudioSource : Behaviour {
+    public class AudioSource : Component {
         public bool isPlaying;
         public void Play() { isPlaying = true; }
     }
@@ -253,7 +249,7 @@ namespace UnityEngine {
         public const double frame = 0.02;
         public static readonly List<(string name, Action build)> scenes = new List<(string name, Action build)>();
         public static readonly List<GameObject> objects = new List<GameObject>();
-        public static int loadedLevel;
+        internal static int loadedLevel;
         public static bool quit;
         internal static int pending = -1;
         static double now, fixedDue;
@@ -316,7 +312,7 @@ namespace UnityEngine {
         {
             foreach (GameObject o in objects.ToArray())
                 foreach (Component c in o.components.ToArray())
-                    if (c is MonoBehaviour m && m && m.enabled && o.activeSelf)
+                    if (c is MonoBehaviour m && m && o.activeSelf)
                     {
                         if (!m.started)
                         {
