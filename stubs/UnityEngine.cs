@@ -214,8 +214,8 @@ namespace UnityEngine {
             {
                 values = new Dictionary<string, int>();
                 if (File.Exists(file))
-                    foreach (string line in File.ReadAllLines(file))
-                        values[line.Substring(0, line.LastIndexOf('='))] = int.Parse(line.Substring(line.LastIndexOf('=') + 1));
+                    foreach (string[] pair in Array.ConvertAll(File.ReadAllLines(file), line => line.Split('=')))
+                        values[pair[0]] = int.Parse(pair[1]);
             }
             return values;
         }
@@ -275,7 +275,6 @@ namespace UnityEngine {
             Time.deltaTime = (float)step;
             now += step;
             Time.time = (float)now;
-            Send(null);
             for (fixedDue += step; fixedDue >= frame - 1e-9; fixedDue -= frame)
             {
                 Send("FixedUpdate");
