@@ -150,8 +150,8 @@ namespace UnityEngine {
         public bool isTrigger;
     }
 
+    // A box of 1 x 1 x 1 around the object's position.
     public class BoxCollider : Collider {
-        public Vector3 size = new Vector3(1, 1, 1);
     }
 
     public class Collision {
@@ -359,7 +359,7 @@ namespace UnityEngine {
         static bool Overlap(BoxCollider a, BoxCollider b)
         {
             Vector3 d = a.transform.position - b.transform.position;
-            return Math.Abs(d.x) * 2 < a.size.x + b.size.x && Math.Abs(d.y) * 2 < a.size.y + b.size.y && Math.Abs(d.z) * 2 < a.size.z + b.size.z;
+            return Math.Abs(d.x) < 1 && Math.Abs(d.y) < 1 && Math.Abs(d.z) < 1;
         }
 
         static void Touch(BoxCollider self, BoxCollider other)
