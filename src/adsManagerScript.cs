@@ -8,10 +8,6 @@ using UnityEngine.Advertisements;
 public class adsManagerScript : MonoBehaviour {
     
 
-    public adsManagerScript()
-    {
-    }
-
     // Use this for initialization
     void Start () {
         unityAdsStartUp();
@@ -35,9 +31,9 @@ public class adsManagerScript : MonoBehaviour {
     public void unityVideoAds()
     {
         // If no Unity ad is ready, an interstitial is shown instead.
-        if (Advertisement.isReady(null))
+        if (Advertisement.isReady())
         {
-            Advertisement.Show(null, null);
+            Advertisement.Show();
         }
         else
         {

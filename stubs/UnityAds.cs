@@ -13,8 +13,8 @@ namespace UnityEngine.Advertisements {
 
         public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
 
-        public static bool isReady(string placementId) { return isInitialized; }
+        public static bool isReady(string placementId = null) { return isInitialized; }
 
-        public static void Show(string placementId, ShowOptions options) { Debug.Log("Unity Ads: a video ad showed"); }
+        public static void Show(string placementId = null, ShowOptions options = null) { Debug.Log("Unity Ads: a video ad showed"); }
     }
 }
