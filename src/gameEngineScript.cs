@@ -51,7 +51,7 @@ public class gameEngineScript : MonoBehaviour {
             if (checker())
             {
                 int rndAnimal = Random.Range(0, animals.Length);
-                pool = Instantiate(animals[rndAnimal]) as GameObject;
+                pool = Instantiate(animals[rndAnimal]);
                 // The copy inherits the template's inactive state and must be switched on.
                 pool.SetActive(true);
             }

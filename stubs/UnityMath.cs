@@ -7,7 +7,7 @@ namespace UnityEngine {
     public struct Vector3 {
         public float x, y, z;
 
-        public Vector3(float x, float y, float z = 0)
+        public Vector3(float x, float y, float z)
         {
             this.x = x;
             this.y = y;
