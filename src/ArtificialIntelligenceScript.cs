@@ -23,11 +23,11 @@ public class ArtificialIntelligenceScript : MonoBehaviour {
     void Start () {
         player = GameObject.FindGameObjectWithTag("Player");
 
-        GameObject[] perosi = GameObject.FindGameObjectsWithTag("Spawner");
+        GameObject[] spawners = GameObject.FindGameObjectsWithTag("Spawner");
 
-        int objIndex = Random.Range(0, perosi.Length);
+        int objIndex = Random.Range(0, spawners.Length);
 
-        transform.position = perosi[objIndex].transform.position;
+        transform.position = spawners[objIndex].transform.position;
 
         nodes = GameObject.FindGameObjectsWithTag("Node");
         // Picks the closest node as the first target so currentNode is set before the first

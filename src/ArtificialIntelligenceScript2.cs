@@ -21,11 +21,11 @@ public class ArtificialIntelligenceScript2 : MonoBehaviour {
     void Start () {
         player = GameObject.FindGameObjectWithTag("Player");
 
-        GameObject[] perosi = GameObject.FindGameObjectsWithTag("Spawner");
+        GameObject[] spawners = GameObject.FindGameObjectsWithTag("Spawner");
 
-        int objIndex = Random.Range(0, perosi.Length);
+        int objIndex = Random.Range(0, spawners.Length);
 
-        transform.position = perosi[objIndex].transform.position;
+        transform.position = spawners[objIndex].transform.position;
 
         nodes = GameObject.FindGameObjectsWithTag("Node");
         reload1();
@@ -90,27 +90,27 @@ public class ArtificialIntelligenceScript2 : MonoBehaviour {
     /// Chooses from a given array instead of the node graph; when patrolling, a random entry
     /// becomes the target.
     /// </summary>
-    public void reloadNew(GameObject[] perosi)
+    public void reloadNew(GameObject[] neighbours)
     {
         if(attack)
         {
             int indexOfNextNode = 0;
             float currentDistance = Mathf.Infinity;
-            // Finds the nearest element of perosi and heads for it.
-            for(int i = 0; i < perosi.Length; i++)
+            // Finds the nearest neighbour and heads for it.
+            for(int i = 0; i < neighbours.Length; i++)
             {
-                if(Vector3.Distance(transform.position, perosi[i].transform.position) < currentDistance)
+                if(Vector3.Distance(transform.position, neighbours[i].transform.position) < currentDistance)
                 {
                     indexOfNextNode = i;
-                    currentDistance = Vector3.Distance(transform.position, perosi[i].transform.position);
+                    currentDistance = Vector3.Distance(transform.position, neighbours[i].transform.position);
                 }
             }
-            float distToCN1 = Vector3.Distance(perosi[indexOfNextNode].transform.position, currentNode.transform.position);
+            float distToCN1 = Vector3.Distance(neighbours[indexOfNextNode].transform.position, currentNode.transform.position);
             float distToCN2 = Vector3.Distance(currentNode.transform.position, player.transform.position);
             if(distToCN1 <= distToCN2)
             {
-                previousNodes.Add(perosi[indexOfNextNode].GetComponent<pointScript>().id);
-                currentNode = perosi[indexOfNextNode];
+                previousNodes.Add(neighbours[indexOfNextNode].GetComponent<pointScript>().id);
+                currentNode = neighbours[indexOfNextNode];
             }
             else
             {
@@ -121,8 +121,8 @@ public class ArtificialIntelligenceScript2 : MonoBehaviour {
         {
             // Random.Range with int bounds excludes the upper value, so every index is valid; an
             // empty array throws.
-            int objIndex = Random.Range(0, perosi.Length);
-            currentNode = perosi[objIndex];
+            int objIndex = Random.Range(0, neighbours.Length);
+            currentNode = neighbours[objIndex];
         }
         
     }
