@@ -28,8 +28,8 @@ public class animatorScript : MonoBehaviour {
             rot.SetActive(true);
             // rot shows at once, mov after 2.5 s, zoom after 5 s, and all hide at 9 s, as the
             // coroutines start together.
-            StartCoroutine(rightArrowTruth());
-            StartCoroutine(rightArrowTruth2());
+            StartCoroutine(showMoveArrow());
+            StartCoroutine(showZoomArrow());
             StartCoroutine(arrowDestroyer());
         }
         else
@@ -40,13 +40,13 @@ public class animatorScript : MonoBehaviour {
         }
 	}
 
-    IEnumerator rightArrowTruth()
+    IEnumerator showMoveArrow()
     {
         yield return new WaitForSeconds(2.5f);
         mov.SetActive(true);
     }
 
-    IEnumerator rightArrowTruth2()
+    IEnumerator showZoomArrow()
     {
         yield return new WaitForSeconds(5.0f);
         zoom.SetActive(true);

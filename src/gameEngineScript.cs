@@ -9,7 +9,7 @@ public class gameEngineScript : MonoBehaviour {
     GameObject[] starters;
     GameObject player;
     GameObject pool;
-    GameObject[] pool2;
+    GameObject[] liveAnimals;
     public int maxAnimalCount = 5;
     public float difficulty;
     float timer;
@@ -62,9 +62,9 @@ public class gameEngineScript : MonoBehaviour {
     private bool checker()
     {
         // Inactive templates are not found by tag, so only live animals are counted.
-        pool2 = GameObject.FindGameObjectsWithTag("Janwar");
+        liveAnimals = GameObject.FindGameObjectsWithTag("Janwar");
         // No spawn once maxAnimalCount animals are live.
-        if (pool2.Length >= maxAnimalCount)
+        if (liveAnimals.Length >= maxAnimalCount)
             return false;
         else
             return true;
