@@ -25,20 +25,16 @@ public class scoreScript : MonoBehaviour {
         // Uses >= so victory is called on every kill at or past the quota.
         if (score >= maxNumOfAnimals)
         {
-            GameObject temp;
             // Relies on exactly one object tagged Manager holding inGameMenuScript.
-            temp = GameObject.FindGameObjectWithTag("Manager");
-            temp.GetComponent<inGameMenuScript>().victory();
+            GameObject.FindGameObjectWithTag("Manager").GetComponent<inGameMenuScript>().victory();
         }
     }
 
-    IEnumerator blu()
+    IEnumerator delayedDeath()
     {
         // Two-second delay before the death screen.
         yield return new WaitForSeconds(2);
-        GameObject temp;
-        temp = GameObject.FindGameObjectWithTag("Manager");
-        temp.GetComponent<inGameMenuScript>().death();
+        GameObject.FindGameObjectWithTag("Manager").GetComponent<inGameMenuScript>().death();
     }
 
 }
