@@ -38,12 +38,12 @@ public class levelSelectionScript : MonoBehaviour
 
     void FixedUpdate()
     {
-        start();
+        slideStrip();
         if (Input.GetKey(KeyCode.Escape))
             Application.LoadLevel(0);
     }
 
-    void start()
+    void slideStrip()
     {
         // Runs every fixed step until the strip reaches its target, then stops for good.
         if (startCheck) //method in start to move panel
