@@ -8,7 +8,7 @@ public class gameEngineScript : MonoBehaviour {
     GameObject[] animals;
     GameObject[] starters;
     GameObject player;
-    GameObject pool;
+    GameObject spawnedAnimal;
     GameObject[] liveAnimals;
     public int maxAnimalCount = 5;
     public float difficulty;
@@ -48,18 +48,18 @@ public class gameEngineScript : MonoBehaviour {
 	void FixedUpdate () {
         if (timer < Time.time)
         {
-            if (checker())
+            if (canSpawn())
             {
                 int rndAnimal = Random.Range(0, animals.Length);
-                pool = Instantiate(animals[rndAnimal]);
+                spawnedAnimal = Instantiate(animals[rndAnimal]);
                 // The copy inherits the template's inactive state and must be switched on.
-                pool.SetActive(true);
+                spawnedAnimal.SetActive(true);
             }
             timer = Time.time + difficulty;
         }
 	}
 
-    private bool checker()
+    private bool canSpawn()
     {
         // Inactive templates are not found by tag, so only live animals are counted.
         liveAnimals = GameObject.FindGameObjectsWithTag("Janwar");
