@@ -128,13 +128,13 @@ public class ArtificialIntelligenceScript : MonoBehaviour {
                 } 
             }
 
-            float distToCN1 = Vector3.Distance(nodes[indexOfNextNode].transform.position, currentNode.transform.position);
-            float distToCN2 = Vector3.Distance(currentNode.transform.position, player.transform.position);
+            float nextNodeToCurrent = Vector3.Distance(nodes[indexOfNextNode].transform.position, currentNode.transform.position);
+            float currentToPlayer = Vector3.Distance(currentNode.transform.position, player.transform.position);
 
-            Debug.Log("D1: " + distToCN1 + " " + "D2:" + distToCN2);
+            Debug.Log("D1: " + nextNodeToCurrent + " " + "D2:" + currentToPlayer);
             // Follows the node only if it is no farther from the current target than the player
             // is; otherwise targets the player directly.
-            if(distToCN1 <= distToCN2)
+            if(nextNodeToCurrent <= currentToPlayer)
             {
                 previousNodes.Add(nodes[indexOfNextNode].GetComponent<pointScript>().id);
                 currentNode = nodes[indexOfNextNode];

@@ -105,9 +105,9 @@ public class ArtificialIntelligenceScript2 : MonoBehaviour {
                     currentDistance = Vector3.Distance(transform.position, neighbours[i].transform.position);
                 }
             }
-            float distToCN1 = Vector3.Distance(neighbours[indexOfNextNode].transform.position, currentNode.transform.position);
-            float distToCN2 = Vector3.Distance(currentNode.transform.position, player.transform.position);
-            if(distToCN1 <= distToCN2)
+            float nextNodeToCurrent = Vector3.Distance(neighbours[indexOfNextNode].transform.position, currentNode.transform.position);
+            float currentToPlayer = Vector3.Distance(currentNode.transform.position, player.transform.position);
+            if(nextNodeToCurrent <= currentToPlayer)
             {
                 previousNodes.Add(neighbours[indexOfNextNode].GetComponent<pointScript>().id);
                 currentNode = neighbours[indexOfNextNode];
@@ -170,11 +170,11 @@ public class ArtificialIntelligenceScript2 : MonoBehaviour {
                 } 
             }
 
-            float distToCN1 = Vector3.Distance(nodes[indexOfNextNode].transform.position, currentNode.transform.position);
-            float distToCN2 = Vector3.Distance(currentNode.transform.position, player.transform.position);
+            float nextNodeToCurrent = Vector3.Distance(nodes[indexOfNextNode].transform.position, currentNode.transform.position);
+            float currentToPlayer = Vector3.Distance(currentNode.transform.position, player.transform.position);
             // Prefer the next node only when it lies no farther from the current target than the
             // player.
-            if(distToCN1 <= distToCN2)
+            if(nextNodeToCurrent <= currentToPlayer)
             {
                 previousNodes.Add(nodes[indexOfNextNode].GetComponent<pointScript>().id);
                 currentNode = nodes[indexOfNextNode];
