@@ -4,17 +4,14 @@ using UnityEngine;
 
 namespace UnityEngine.Advertisements {
 
-    public class ShowOptions {
-    }
-
     public static class Advertisement {
         public static bool isSupported = true;
         public static bool isInitialized;
 
         public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
 
-        public static bool isReady(string placementId = null) { return isInitialized; }
+        public static bool isReady() { return isInitialized; }
 
-        public static void Show(string placementId = null, ShowOptions options = null) { Debug.Log("Unity Ads: a video ad showed"); }
+        public static void Show() { Debug.Log("Unity Ads: a video ad showed"); }
     }
 }
