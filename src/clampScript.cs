@@ -10,7 +10,7 @@ public class clampScript : MonoBehaviour
 
     public float limit;
     public Vector3 originalPosition;
-    private Vector3 local;
+    private Vector3 clampedPosition;
     bool stopper = true;
 
     void Start()
@@ -32,11 +32,11 @@ public class clampScript : MonoBehaviour
 
         if (stopper == false)
         {
-            local = this.transform.position;
-            local.x = Mathf.Clamp(this.transform.position.x, originalPosition.x - limit, originalPosition.x + limit);
-            local.y = Mathf.Clamp(this.transform.position.y, originalPosition.y - limit, originalPosition.y + limit);
-            local.z = Mathf.Clamp(this.transform.position.z, originalPosition.z - limit, originalPosition.z + limit);
-            this.transform.position = local;
+            clampedPosition = this.transform.position;
+            clampedPosition.x = Mathf.Clamp(this.transform.position.x, originalPosition.x - limit, originalPosition.x + limit);
+            clampedPosition.y = Mathf.Clamp(this.transform.position.y, originalPosition.y - limit, originalPosition.y + limit);
+            clampedPosition.z = Mathf.Clamp(this.transform.position.z, originalPosition.z - limit, originalPosition.z + limit);
+            this.transform.position = clampedPosition;
         }
     }
 }
