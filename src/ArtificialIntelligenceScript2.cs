@@ -60,14 +60,14 @@ public class ArtificialIntelligenceScript2 : MonoBehaviour {
     }
 
     /// <summary>
-    /// Turns only around the vertical axis; if the target is directly above or below, pos is zero
+    /// Turns only around the vertical axis; if the target is directly above or below, direction is zero
     /// and LookRotation gets a zero vector.
     /// </summary>
     void rotator()
     {
-        Vector3 pos = currentNode.transform.position - transform.position;
-        pos.y = 0;
-        Quaternion rotation = Quaternion.LookRotation(pos);
+        Vector3 direction = currentNode.transform.position - transform.position;
+        direction.y = 0;
+        Quaternion rotation = Quaternion.LookRotation(direction);
         // Slerp by rotSpeed * deltaTime eases the turn; e.g. 0.5 at 60 fps covers about 0.8% of
         // the remaining angle per frame.
         transform.rotation = Quaternion.Slerp(transform.rotation, rotation, rotSpeed * Time.deltaTime);
