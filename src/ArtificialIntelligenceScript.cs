@@ -188,7 +188,7 @@ public class ArtificialIntelligenceScript : MonoBehaviour {
 
     void OnCollisionEnter(Collision other)
     {
-        if(other.gameObject.tag == "Bullet")
+        if(!maut && other.gameObject.tag == "Bullet")
         {
             Debug.Log(other.gameObject.name);
             // Stops physics drift; maut halts movement in FixedUpdate.
@@ -199,7 +199,7 @@ public class ArtificialIntelligenceScript : MonoBehaviour {
             maut = true;
             StartCoroutine(death());
         }
-        else if(other.gameObject.tag == "Player")
+        else if(!maut && other.gameObject.tag == "Player")
         {
             // Touching the player freezes this enemy and ends the game through the manager.
             maut = true;

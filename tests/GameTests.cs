@@ -129,6 +129,14 @@ public class GameTests {
         Run("shoot");
         Assert.Equal("death", lion.GetComponent<Animation>().played);
         Assert.Equal(1, Find("Manager").GetComponent<scoreScript>().score);
+        // A second bullet or the player touching the dying lion neither scores nor ends the game.
+        GameObject bullet = new GameObject("Bullet");
+        bullet.tag = "Bullet";
+        bullet.AddComponent<BoxCollider>();
+        lion.transform.position = bullet.transform.position = PlayerAt();
+        Engine.Frame();
+        Assert.Equal(1, Find("Manager").GetComponent<scoreScript>().score);
+        Assert.False(Find("Scratches").activeSelf);
         Run("wait 2.1");
         Assert.False(lion);
     }
